@@ -5,7 +5,6 @@ using System.Text;
 using System.Windows.Forms;
 
 using GarteTo.DataModel.MsSql;
-using GarteTo.DataModel.MsSql.Internal;
 using GarteTo.DataModel.UI.Windows.Forms.Properties;
 
 namespace GarteTo.DataModel.UI.Windows.Forms

@@ -8,10 +8,8 @@ using System.Resources;
 using System.Text;
 using System.Windows.Forms;
 using GarteTo.DataModel.MsSql.Synchronizers;
-using GarteTo.DataModel.UI.Windows.Forms.Wizard;
 using GarteTo.DataModel.Localization;
 using GarteTo.DataModel.MsSql;
-using GarteTo.DataModel.Connection;
 using QWhale.Syntax.Parsers;
 using QWhale.Syntax;
 

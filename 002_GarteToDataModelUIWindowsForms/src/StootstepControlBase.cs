@@ -59,7 +59,7 @@ namespace GarteTo.DataModel.UI.Windows.Forms
 		/// <summary>
 		/// Returning false lets a step refuse to move on, for example on invalid input.
 		/// </summary>
-		internal virtual bool GoingNext()
+		internal virtual bool ActivateNext()
 		{
 			return true;
 		}
