@@ -30,6 +30,9 @@ namespace GarteTo.DataModel.UI.Windows.Forms
 		internal ShowDifferencesStepControl()
 		{
 			InitializeComponent();
+			// Mono's grid drops its generated columns when its handle is created, so the handle
+			// is made before the columns are.
+			CreateControl();
 			objectsBinding.DataSource			= comparableObjects;
 			objectsDataGridView.DataSource		= objectsBinding;
 			InitializeColumns();
@@ -73,7 +76,7 @@ namespace GarteTo.DataModel.UI.Windows.Forms
 		{
 			get
 			{
-				return this.WizardControl.WizardContext.GetOperationDescription(true, true);
+				return WizardControl.WizardContext.GetOperationDescription(true, true);
 			}
 		}
 
@@ -353,9 +356,9 @@ namespace GarteTo.DataModel.UI.Windows.Forms
 		{
 			// Загружаем объекты для сравнения
 			DatabaseSync databaseSync = DatabaseSyncFactory.NewDatabaseSync();
-			databaseSync.Options = this.WizardControl.WizardContext.SyncOptions;
+			databaseSync.Options = WizardControl.WizardContext.SyncOptions;
 			MsSql.Synchronizers.DatabaseSynchronizer dbSynchronizer = databaseSync.Compare(
-				this.WizardControl.WizardContext.SourceDatabase, this.WizardControl.WizardContext.TargetDatabase);
+				WizardControl.WizardContext.SourceDatabase, WizardControl.WizardContext.TargetDatabase);
 
 			// The list is cleared in place because the binding source holds this exact list as its
 			// data source; replacing the list would leave the grid bound to the old one.
@@ -365,7 +368,7 @@ namespace GarteTo.DataModel.UI.Windows.Forms
 				dbSynchronizer, typeof(MsSql.Table));
 			AddGroup(Language.CurrentLanguage.GetString("DataModel.UI.Windows.Forms.Common", "userDefinedTypes", "User Defined Types"), 
 				dbSynchronizer, typeof(MsSql.UserDefinedType), typeof(MsSql.CLRType));
-			if (this.WizardControl.WizardContext.SyncOptions.SynchronizePrincipals)
+			if (WizardControl.WizardContext.SyncOptions.SynchronizePrincipals)
 			{
 				AddGroup(Language.CurrentLanguage.GetString("DataModel.UI.Windows.Forms.Common", "roles", "Roles"), 
 					dbSynchronizer, typeof(MsSql.Role));
@@ -407,6 +410,9 @@ namespace GarteTo.DataModel.UI.Windows.Forms
 			int identicalCount = 0, differentCount = 0, sourceOnlyCount = 0, targetOnlyCount = 0;
 			foreach (ComparableObject comparableObject in comparableObjects)
 			{
+				// Group rows keep the default Identical status but are not objects.
+				if (comparableObject.IsGroup)
+					continue;
 				switch (comparableObject.ObjectStatus)
 				{
 					case ObjectStatus.Different:
@@ -439,7 +445,7 @@ namespace GarteTo.DataModel.UI.Windows.Forms
 		internal override bool ActivateNext()
 		{
 			// Формируем массив выбранных объектов
-			List<SynchronizableObject> synchronizableObjects = this.WizardControl.WizardContext.SynchronizableObjects;
+			List<SynchronizableObject> synchronizableObjects = WizardControl.WizardContext.SynchronizableObjects;
 			synchronizableObjects.Clear();
 			bool scriptsExists = false;
 			bool identical = true;
@@ -475,25 +481,25 @@ namespace GarteTo.DataModel.UI.Windows.Forms
 			}
 
 			// Удаляем шаги после текущего
-			this.WizardControl.WizardContext.RemoveWizardStepsAfterCurrentStep();
+			WizardControl.WizardContext.RemoveWizardStepsAfterCurrentStep();
 
 			// Добавляем шаги "Синхронизировать базу данных" и "Просмотр журнала обновлений"
 			if (scriptsExists && !identical)
 			{
 				// A plain comparison only shows the scripts; other actions also update the target
 				// and show the log.
-				if (this.WizardControl.WizardContext.Action == WizardAction.Compare)
+				if (WizardControl.WizardContext.Action == WizardAction.Compare)
 				{
-					this.WizardControl.WizardContext.InsertWizardStepBeforeFinish(
+					WizardControl.WizardContext.InsertWizardStepBeforeFinish(
 						new WizardStep(new ShowScriptsStepControl()));
 				}
 				else
 				{
-					this.WizardControl.WizardContext.InsertWizardStepBeforeFinish(
+					WizardControl.WizardContext.InsertWizardStepBeforeFinish(
 						new WizardStep(new ShowScriptsStepControl()));
-					this.WizardControl.WizardContext.InsertWizardStepBeforeFinish(
+					WizardControl.WizardContext.InsertWizardStepBeforeFinish(
 						new WizardStep(new ProgressStepControl(ProgressKind.UpdateTarget)));
-					this.WizardControl.WizardContext.InsertWizardStepBeforeFinish(
+					WizardControl.WizardContext.InsertWizardStepBeforeFinish(
 						new WizardStep(new UpdateLogStepControl()));
 				}
 			}
