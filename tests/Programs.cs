@@ -26,6 +26,7 @@ namespace Tests
 			info.UseShellExecute = false;
 			info.RedirectStandardError = true;
 			info.EnvironmentVariables["MONO_IOMAP"] = "all";
+			// Without a display a message box fails the program instead of waiting for a click.
 			info.EnvironmentVariables.Remove("DISPLAY");
 			foreach (var pair in environment)
 				info.EnvironmentVariables[pair.Key] = pair.Value;

@@ -3,7 +3,6 @@
 // those statements; ExecuteNonQuery applies CREATE, DROP and ALTER TABLE to the file.
 using System;
 using System.Collections.Generic;
-using System.Collections.Specialized;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -56,19 +55,19 @@ namespace Microsoft.SqlServer.Management.Smo
 			List<SqlSmoObject> objects = EnumObjects();
 			Match drop = DropPattern.Match(statement);
 			Match alter = AlterTablePattern.Match(statement);
+			string action = alter.Success ? Normalize(alter.Groups["action"].Value) : null;
 			if (drop.Success)
 			{
 				objects.Remove(Find(objects, statement, Normalize(drop.Groups["keyword"].Value), drop.Groups["name"].Value, drop.Groups["parent"].Value));
 			}
-			else if (alter.Success && !alter.Groups["action"].Value.ToUpperInvariant().EndsWith("CONSTRAINT"))
+			else if (action == "DROP CONSTRAINT")
+			{
+				objects.Remove(Find(objects, statement, "CONSTRAINT", alter.Groups["name"].Value, alter.Groups["parent"].Value));
+			}
+			else if (action != null && action != "ADD CONSTRAINT")
 			{
 				SqlSmoObject table = Find(objects, statement, "TABLE", alter.Groups["parent"].Value, String.Empty);
-				table.AlterColumn(statement, alter.Groups["action"].Value, alter.Groups["name"].Value, alter.Groups["name"].Value + alter.Groups["rest"].Value);
-			}
-			else if (alter.Success && alter.Groups["action"].Value.ToUpperInvariant().StartsWith("DROP"))
-			{
-				Find(objects, statement, "TABLE", alter.Groups["parent"].Value, String.Empty);
-				objects.Remove(Find(objects, statement, "CONSTRAINT", alter.Groups["name"].Value, alter.Groups["parent"].Value));
+				table.AlterColumn(statement, action, alter.Groups["name"].Value, alter.Groups["name"].Value + alter.Groups["rest"].Value);
 			}
 			else
 			{
@@ -102,6 +101,9 @@ namespace Microsoft.SqlServer.Management.Smo
 			return result.Length == 2 ? result : new string[] { null, result.Length == 1 ? result[0] : null };
 		}
 
+		/// <summary>
+		/// Upper case with single spaces; PROC and the XML indexes take the word DROP uses.
+		/// </summary>
 		private static string Normalize(string keyword)
 		{
 			string result = Regex.Replace(keyword.ToUpperInvariant(), @"\s+", " ");
@@ -113,7 +115,7 @@ namespace Microsoft.SqlServer.Management.Smo
 		private static SqlSmoObject Parse(string statement)
 		{
 			Match alter = AlterTablePattern.Match(statement);
-			if (alter.Success && alter.Groups["action"].Value.ToUpperInvariant().StartsWith("ADD") && alter.Groups["action"].Value.ToUpperInvariant().EndsWith("CONSTRAINT"))
+			if (alter.Success && Normalize(alter.Groups["action"].Value) == "ADD CONSTRAINT")
 				return new SqlSmoObject("Constraint", "CONSTRAINT", alter.Groups["name"].Value, alter.Groups["parent"].Value, statement);
 
 			Match create = CreatePattern.Match(statement);

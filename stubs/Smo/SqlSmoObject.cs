@@ -85,22 +85,31 @@ namespace Microsoft.SqlServer.Management.Smo
 
 		private List<string> Elements()
 		{
+			int end;
+			return Elements(out end);
+		}
+
+		/// <summary>
+		/// Splits the body of a CREATE TABLE, between its first parenthesis and the one closing it
+		/// (at end), at the commas outside nested parentheses.
+		/// </summary>
+		private List<string> Elements(out int end)
+		{
 			var elements = new List<string>();
-			if (Kind != "Table")
-				return elements;
 			int depth = 0, start = Text.IndexOf('(') + 1;
-			for (int i = start; i < Text.Length && depth >= 0; i++)
+			for (end = start; Kind == "Table" && end < Text.Length && depth >= 0; end++)
 			{
-				if (Text[i] == '(')
+				if (Text[end] == '(')
 					depth++;
-				else if (Text[i] == ')')
+				else if (Text[end] == ')')
 					depth--;
-				if ((Text[i] == ',' && depth == 0) || depth < 0)
+				if ((Text[end] == ',' && depth == 0) || depth < 0)
 				{
-					elements.Add(Text.Substring(start, i - start).Trim());
-					start = i + 1;
+					elements.Add(Text.Substring(start, end - start).Trim());
+					start = end + 1;
 				}
 			}
+			end--;
 			return elements;
 		}
 
@@ -109,24 +118,21 @@ namespace Microsoft.SqlServer.Management.Smo
 		/// </summary>
 		internal void AlterColumn(string statement, string action, string column, string definition)
 		{
-			List<string> elements = Elements();
+			int end;
+			List<string> elements = Elements(out end);
 			string name = column.Trim('[', ']');
 			int index = elements.FindIndex(element => ColumnPattern.Match(element).Groups[1].Value.Trim('[', ']').Equals(name, StringComparison.OrdinalIgnoreCase));
-			bool add = action.Equals("ADD", StringComparison.OrdinalIgnoreCase);
+			bool add = action == "ADD";
 			if (add == (index >= 0))
 				throw new InvalidOperationException((add ? "Column names in each table must be unique: " : "Invalid column name: ") + name + ". Statement: " + statement);
 			if (add)
 				elements.Add(definition.Trim());
-			else if (action.ToUpperInvariant().StartsWith("DROP"))
+			else if (action == "DROP COLUMN")
 				elements.RemoveAt(index);
 			else
 				elements[index] = definition.Trim();
 
-			int open = Text.IndexOf('(');
-			int close = open + 1, depth = 0;
-			for (; close < Text.Length && depth >= 0; close++)
-				depth += Text[close] == '(' ? 1 : Text[close] == ')' ? -1 : 0;
-			Text = Text.Substring(0, open + 1) + Environment.NewLine + "\t" + String.Join("," + Environment.NewLine + "\t", elements) + Environment.NewLine + Text.Substring(close - 1);
+			Text = Text.Substring(0, Text.IndexOf('(') + 1) + Environment.NewLine + "\t" + String.Join("," + Environment.NewLine + "\t", elements) + Environment.NewLine + Text.Substring(end);
 		}
 	}
 }
