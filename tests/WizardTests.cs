@@ -258,13 +258,13 @@ namespace Tests
 		[Fact]
 		public void StepsRefuseToGoOnAfterEachCheckedMistake()
 		{
-			Open().Choose("compareRadioButton");
+			Open();
+			Wizard.Context.InsertConnectionString(StandIn.ConnectionString("missing"));
+			wizard.Choose("compareRadioButton");
 			wizard.Next();
 			wizard.ChooseSnapshot(String.Empty);
 			wizard.ChooseSnapshot(Path.Combine(folder, "missing.snp"));
 			Field<RadioButton>("connectionRadioButton").Checked = true;
-			Wizard.Context.InsertConnectionString(StandIn.ConnectionString("missing"));
-			SelectStepAgain();
 			wizard.ChooseConnection("missing");
 			Assert.Equal("SelectDBStepControl", wizard.StepName);
 			Assert.Equal(new[] {
@@ -283,16 +283,6 @@ namespace Tests
 		private T Field<T>(string name)
 		{
 			return Wizard.Field<T>(wizard.Step, name);
-		}
-
-		/// <summary>
-		/// Shows the current step anew, so that its connection list is loaded again.
-		/// </summary>
-		private void SelectStepAgain()
-		{
-			wizard.Control.ShowStep(Wizard.Context.CurrentStep);
-			object connectToDb = Field<object>("connectToDbControl");
-			typeof(UserControl).GetMethod("OnLoad", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(connectToDb, new object[] { EventArgs.Empty });
 		}
 
 		[Fact]
