@@ -108,9 +108,10 @@ namespace GarteTo.DataModel
 			Dictionary<string, DatabaseObject> targetObjects = ObjectsToCompare(target).ToDictionary(Identity);
 			foreach (DatabaseObject newObject in ObjectsToCompare(source))
 			{
+				string identity = Identity(newObject);
 				DatabaseObject oldObject;
-				targetObjects.TryGetValue(Identity(newObject), out oldObject);
-				targetObjects.Remove(Identity(newObject));
+				targetObjects.TryGetValue(identity, out oldObject);
+				targetObjects.Remove(identity);
 				result.Synchronizers.Add(new Synchronizer(newObject, oldObject));
 			}
 			foreach (DatabaseObject oldObject in targetObjects.Values)
