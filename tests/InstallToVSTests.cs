@@ -32,9 +32,13 @@ namespace Tests
 		{
 			List<string> entries = Run("i");
 			int removal = IndexOf(entries, "installer.UninstallControl(libraries);");
+			int removal2008 = IndexOf(entries, "installer.UninstallControlToVS2009(libraries);");
 			int install = IndexOf(entries, "installer.InstallControl(targetDirerctory, libraries);");
+			int install2008 = IndexOf(entries, "installer.InstallControlToVS2008(targetDirerctory, libraries);");
 			Assert.True(removal >= 0);
-			Assert.True(install > removal);
+			Assert.True(removal2008 > removal);
+			Assert.True(install > removal2008);
+			Assert.True(install2008 > install);
 			Assert.Contains("Revoke()", entries.Last());
 		}
 
@@ -43,6 +47,7 @@ namespace Tests
 		{
 			List<string> entries = Run("r");
 			Assert.True(IndexOf(entries, "installer.UninstallControl(libraries);") >= 0);
+			Assert.True(IndexOf(entries, "installer.UninstallControlToVS2009(libraries);") >= 0);
 			Assert.Equal(-1, IndexOf(entries, "installer.InstallControl("));
 		}
 

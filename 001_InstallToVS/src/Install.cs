@@ -55,16 +55,23 @@ namespace InstallToVS
 
         static void AddControls(InstallToVS2005 installer, string targetDirerctory)
         {
-            // One try covers both versions, so if the VS 2005 step throws, the VS 2008 step does
-            // not run.
+            // Each version has its own try, so a machine without VS 2005 still gets the VS 2008
+            // step.
             try
             {
                installer.InstallControl(targetDirerctory, libraries);
-               installer.InstallControlToVS2008(targetDirerctory, libraries);
             }
            catch (Exception error)
             {
                 EventLog.WriteEntry("Database Restyle", "installer.InstallControl(targetDirerctory, libraries);" + Environment.NewLine + error.Message);            
+            }
+            try
+            {
+               installer.InstallControlToVS2008(targetDirerctory, libraries);
+            }
+            catch (Exception error)
+            {
+                EventLog.WriteEntry("Database Restyle", "installer.InstallControlToVS2008(targetDirerctory, libraries);" + Environment.NewLine + error.Message);
             }
         }
 
@@ -73,11 +80,18 @@ namespace InstallToVS
             try
             {
                 installer.UninstallControl(libraries);
-                installer.UninstallControlToVS2009(libraries);
             }
             catch (Exception error)
             {
                 EventLog.WriteEntry("Database Restyle", "installer.UninstallControl(libraries);" + Environment.NewLine + error.Message);            
+            }
+            try
+            {
+                installer.UninstallControlToVS2009(libraries);
+            }
+            catch (Exception error)
+            {
+                EventLog.WriteEntry("Database Restyle", "installer.UninstallControlToVS2009(libraries);" + Environment.NewLine + error.Message);
             }
         }
     }

@@ -25,9 +25,8 @@ namespace InstallToVS
             var type = Type.GetTypeFromProgID("VisualStudio.DTE.8.0");
             var dte = (DTE)Activator.CreateInstance(type, true);
             
-            // GetTempFileName creates a file in the temp folder, and its bare name gives a
-            // solution path unique to this run.
-            string solutionName = Path.GetFileNameWithoutExtension(Path.GetTempFileName());
+            // A random file name, which creates no file, gives a solution path unique to this run.
+            string solutionName = Path.GetFileNameWithoutExtension(Path.GetRandomFileName());
             string solutionPath = string.Format("{0}{1}", Path.GetTempPath(), solutionName);
             Solution2 solution2 = dte.Solution as Solution2;
             Project project = null;
@@ -63,22 +62,29 @@ namespace InstallToVS
             dte.Solution.Close(false);
 
             
-            var windowGuidString = EnvDTE.Constants.vsWindowKindToolbox;
-            var window = dte.Windows.Item(windowGuidString);
-            var toolbox = (ToolBox)window.Object;
-
-            Array.ForEach(libraries, l =>
+            try
             {
-                // VS 2005 tabs use the plain library name, which is the name UninstallControl
-                // looks up.
-                var tab = toolbox.ToolBoxTabs.Add(l.Library);
-                tab.Activate();
-                Array.ForEach(l.Dlls, dll => tab.ToolBoxItems.Add(l.Library, Path.Combine(filePath, dll), vsToolBoxItemFormat.vsToolBoxItemFormatDotNETComponent));
+                var windowGuidString = EnvDTE.Constants.vsWindowKindToolbox;
+                var window = dte.Windows.Item(windowGuidString);
+                var toolbox = (ToolBox)window.Object;
 
-            });
+                Array.ForEach(libraries, l =>
+                {
+                    // VS 2005 tabs use the plain library name, which is the name UninstallControl
+                    // looks up.
+                    var tab = toolbox.ToolBoxTabs.Add(l.Library);
+                    tab.Activate();
+                    Array.ForEach(l.Dlls, dll => tab.ToolBoxItems.Add(l.Library, Path.Combine(filePath, dll), vsToolBoxItemFormat.vsToolBoxItemFormatDotNETComponent));
 
-            dte.Solution.Close(false);
-            Marshal.ReleaseComObject(dte);
+                });
+
+                dte.Solution.Close(false);
+            }
+            finally
+            {
+                Marshal.ReleaseComObject(dte);
+                if (Directory.Exists(solutionPath)) Directory.Delete(solutionPath, true);
+            }
         }
 
         public void InstallControlToVS2008(string filePath, LibraryDll[] libraries)
@@ -90,7 +96,7 @@ namespace InstallToVS
             var type = Type.GetTypeFromProgID("VisualStudio.DTE.9.0", true);
             var dte = (DTE)Activator.CreateInstance(type, true);
 
-            string solutionName = Path.GetFileNameWithoutExtension(Path.GetTempFileName());
+            string solutionName = Path.GetFileNameWithoutExtension(Path.GetRandomFileName());
             string solutionPath = string.Format("{0}{1}", Path.GetTempPath(), solutionName);
             Solution2 solution2 = dte.Solution as Solution2;
 
@@ -107,25 +113,30 @@ namespace InstallToVS
             dte.Solution.Close(false);
 
 
-            var windowGuidString = EnvDTE.Constants.vsWindowKindToolbox;
-            var window = dte.Windows.Item(windowGuidString);
-            var toolbox = (ToolBox)window.Object;
-
-            lock(toolbox)
+            try
             {
-                Array.ForEach(libraries, l =>
+                var windowGuidString = EnvDTE.Constants.vsWindowKindToolbox;
+                var window = dte.Windows.Item(windowGuidString);
+                var toolbox = (ToolBox)window.Object;
+
+                lock(toolbox)
                 {
-                    // The trailing space is part of the VS 2008 tab name. UninstallControlToVS2009
-                    // looks up the same string, so change both together.
-                    var tab = toolbox.ToolBoxTabs.Add(l.Library + " ");
-                    lock (tab) tab.Activate();
+                    Array.ForEach(libraries, l =>
+                    {
+                        // The trailing space is part of the VS 2008 tab name. UninstallControlToVS2009
+                        // looks up the same string, so change both together.
+                        var tab = toolbox.ToolBoxTabs.Add(l.Library + " ");
+                        lock (tab) tab.Activate();
 
-                    Array.ForEach(l.Dlls, dll => tab.ToolBoxItems.Add(l.Library, Path.Combine(filePath, dll), vsToolBoxItemFormat.vsToolBoxItemFormatDotNETComponent));
-                });
+                        Array.ForEach(l.Dlls, dll => tab.ToolBoxItems.Add(l.Library, Path.Combine(filePath, dll), vsToolBoxItemFormat.vsToolBoxItemFormatDotNETComponent));
+                    });
+                }
             }
-
-            
-            Marshal.ReleaseComObject(dte);
+            finally
+            {
+                Marshal.ReleaseComObject(dte);
+                if (Directory.Exists(solutionPath)) Directory.Delete(solutionPath, true);
+            }
         }
 
         
@@ -134,61 +145,71 @@ namespace InstallToVS
         {
             var type = Type.GetTypeFromProgID("VisualStudio.DTE.8.0");
             var dte = (DTE)Activator.CreateInstance(type, true);
-            var windowGuidString = EnvDTE.Constants.vsWindowKindToolbox;
-
-            var window = dte.Windows.Item(windowGuidString);
-            var toolbox = (ToolBox)window.Object;
-
-            Array.ForEach(libraries, library =>
+            try
             {
-                // Each library has its own try, so a missing or undeletable tab is logged and the
-                // remaining libraries are still processed.
-                try
-                {
+                var windowGuidString = EnvDTE.Constants.vsWindowKindToolbox;
 
-                    ToolBoxTab tab = toolbox.ToolBoxTabs.Item(library.Library);
-                    if (tab != null)
+                var window = dte.Windows.Item(windowGuidString);
+                var toolbox = (ToolBox)window.Object;
+
+                Array.ForEach(libraries, library =>
+                {
+                    // Each library has its own try, so a missing or undeletable tab is logged and the
+                    // remaining libraries are still processed.
+                    try
                     {
-                        tab.Activate();
-                        tab.Delete();
-                    }
-                }
-                catch (Exception error)
-                {
-                    EventLog.WriteEntry("Database Restyle", library.Library + Environment.NewLine + error.Message);
-                }
-            });
 
-            Marshal.ReleaseComObject(dte);
+                        ToolBoxTab tab = toolbox.ToolBoxTabs.Item(library.Library);
+                        if (tab != null)
+                        {
+                            tab.Activate();
+                            tab.Delete();
+                        }
+                    }
+                    catch (Exception error)
+                    {
+                        EventLog.WriteEntry("Database Restyle", library.Library + Environment.NewLine + error.Message);
+                    }
+                });
+            }
+            finally
+            {
+                Marshal.ReleaseComObject(dte);
+            }
         }
 
         public void UninstallControlToVS2009(LibraryDll[] libraries)
         {
             var type = Type.GetTypeFromProgID("VisualStudio.DTE.9.0");
             var dte = (DTE)Activator.CreateInstance(type, true);
-            var windowGuidString = EnvDTE.Constants.vsWindowKindToolbox;
-
-            var window = dte.Windows.Item(windowGuidString);
-            var toolbox = (ToolBox)window.Object;
-
-            Array.ForEach(libraries, library =>
+            try
             {
-                try
-                {
-                    ToolBoxTab tab = toolbox.ToolBoxTabs.Item(library.Library + " ");
-                    if (tab != null)
-                    {
-                        tab.Activate();
-                        tab.Delete();
-                    }
-                }
-                catch (Exception error)
-                {
-                    EventLog.WriteEntry("Database Restyle", library.Library + Environment.NewLine + error.Message);
-                }
-            });
+                var windowGuidString = EnvDTE.Constants.vsWindowKindToolbox;
 
-            Marshal.ReleaseComObject(dte);
+                var window = dte.Windows.Item(windowGuidString);
+                var toolbox = (ToolBox)window.Object;
+
+                Array.ForEach(libraries, library =>
+                {
+                    try
+                    {
+                        ToolBoxTab tab = toolbox.ToolBoxTabs.Item(library.Library + " ");
+                        if (tab != null)
+                        {
+                            tab.Activate();
+                            tab.Delete();
+                        }
+                    }
+                    catch (Exception error)
+                    {
+                        EventLog.WriteEntry("Database Restyle", library.Library + Environment.NewLine + error.Message);
+                    }
+                });
+            }
+            finally
+            {
+                Marshal.ReleaseComObject(dte);
+            }
         }
 
 
