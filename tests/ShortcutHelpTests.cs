@@ -64,7 +64,7 @@ namespace Tests
 				"TargetPath=" + root + "/dexplore.exe",
 				"Arguments=" + literals.Single(s => s.StartsWith(" /helpcol ")),
 				"Description=" + literals.Single(s => s.StartsWith("Run help ")),
-				"WorkingDirectory=" + link,
+				"WorkingDirectory=" + allUsersPrograms + productFolder,
 				"IconLocation=" + Path.Combine("/icons", @"Images\Help.Ico") },
 				File.ReadAllLines(link.Replace('\\', '/')));
 

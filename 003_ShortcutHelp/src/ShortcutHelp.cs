@@ -50,7 +50,7 @@ namespace ShortcutHelp
         {
             // The MSDN 9.0 key is tried first; a missing key or empty InstallDir falls back to the
             // 8.0 key.
-            using (var key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\MSDN\9.0", true))
+            using (var key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\MSDN\9.0"))
             {
 
                 if (key != null)
@@ -70,7 +70,7 @@ namespace ShortcutHelp
 
         private static string GetDExplorer8()
         {
-            using (var key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\MSDN\8.0", true))
+            using (var key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\MSDN\8.0"))
             {
 
                 // An empty string here makes File.Exists false, so creation shows the
@@ -109,8 +109,7 @@ namespace ShortcutHelp
                     // Explorer as written.
                     iws.Arguments = " /helpcol ms-help://GarteToware.DatabaseRestyle.Help";
                     iws.Description = "Run help Database Restyle";
-                    // The working directory is set to the link path itself, not to its folder.
-                    iws.WorkingDirectory = linkName;
+                    iws.WorkingDirectory = pathCreateShourtcutDir;
                     // The icon is looked up under the directory passed as the second program
                     // argument.
                     iws.IconLocation = Path.Combine(patchIcons, @"Images\Help.Ico");
