@@ -116,6 +116,8 @@ namespace Tests
 			grid.CurrentCell = grid.Rows[13].Cells["ObjectName"];
 			Assert.Equal("DROP VIEW [dbo].[CustomerNames]" + Environment.NewLine + "CREATE VIEW [dbo].[CustomerNames] AS SELECT [Name] FROM [dbo].[Customers]",
 				Wizard.Field<TextBox>(wizard.Step, "scriptsText").Text);
+			// The selection changes with no current row left, as when the rows are rebuilt.
+			grid.CurrentCell = null;
 
 			wizard.Next();
 			Assert.Equal("ShowScriptsStepControl", wizard.StepName);

@@ -204,8 +204,9 @@ namespace GarteTo.DataModel.UI.Windows.Forms
 
 
                     }
-                    catch
+                    catch (Exception exc)
                     {
+                        MessageBox.Show(exc.Message, Localization.Language.CurrentLanguage.GetString("DataModel.UI.Windows.Forms.Common", "information", "Information"), MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
                     finally
                     {

@@ -85,8 +85,7 @@ namespace GarteTo.DataModel.UI.Windows.Forms
 
 		internal override bool ActivateNext()
 		{
-			// A path of only spaces passes this check and reaches FileInfo, which throws on it.
-			if (string.IsNullOrEmpty(this.snapshotFileTextBox.Text))
+			if (string.IsNullOrWhiteSpace(this.snapshotFileTextBox.Text))
 			{
 				MessageBox.Show(Language.CurrentLanguage.GetString("DataModel.UI.Windows.Forms.SaveSnapshotStepControl", "inputFileName", "Enter file name"), Language.CurrentLanguage.GetString("DataModel.UI.Windows.Forms.Common", "information", "Information"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 				this.snapshotFileTextBox.Focus();
@@ -94,11 +93,10 @@ namespace GarteTo.DataModel.UI.Windows.Forms
 			}
 			FileInfo nfo = new FileInfo(this.snapshotFileTextBox.Text);
 
-			// The extension compare is case-sensitive and FileInfo.Extension includes the leading
-			// dot, so only an exact lowercase match of the compressed extension writes a
-			// compressed snapshot; any other name, including ".xml" or no extension, is written as
-			// plain XML.
-			if (nfo.Extension == "." + SerializationInfo.CompressedFileExtension)
+			// FileInfo.Extension includes the leading dot. The compressed extension in any case
+			// writes a compressed snapshot; any other name, including ".xml" or no extension, is
+			// written as plain XML.
+			if (string.Equals(nfo.Extension, "." + SerializationInfo.CompressedFileExtension, StringComparison.OrdinalIgnoreCase))
 				WizardControl.WizardContext.SourceDatabase.Write(this.snapshotFileTextBox.Text, SerializationMode.Compressed);
 			else
 				WizardControl.WizardContext.SourceDatabase.Write(this.snapshotFileTextBox.Text);

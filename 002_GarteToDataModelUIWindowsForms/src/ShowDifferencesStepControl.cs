@@ -196,7 +196,7 @@ namespace GarteTo.DataModel.UI.Windows.Forms
 		/// </summary>
 		private void objectsDataGridView_SelectionChanged(object sender, EventArgs e)
 		{
-			int rowIndex = objectsDataGridView.CurrentRow.Index;
+			int rowIndex = objectsDataGridView.CurrentRow != null ? objectsDataGridView.CurrentRow.Index : -1;
 
 			if (rowIndex >= 0)
 			{

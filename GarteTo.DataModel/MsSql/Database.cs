@@ -32,11 +32,11 @@ namespace GarteTo.DataModel.MsSql
 		}
 
 		/// <summary>
-		/// A file with the snapshot extension is read as compressed, any other as XML.
+		/// A file with the snapshot extension, in any case, is read as compressed, any other as XML.
 		/// </summary>
 		public static Database Read(string fileName)
 		{
-			return Read(fileName, Path.GetExtension(fileName) == "." + SerializationInfo.CompressedFileExtension ? SerializationMode.Compressed : SerializationMode.Xml);
+			return Read(fileName, string.Equals(Path.GetExtension(fileName), "." + SerializationInfo.CompressedFileExtension, StringComparison.OrdinalIgnoreCase) ? SerializationMode.Compressed : SerializationMode.Xml);
 		}
 
 		public static Database Read(string fileName, SerializationMode mode)
