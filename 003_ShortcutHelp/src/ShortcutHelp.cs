@@ -50,7 +50,7 @@ namespace ShortcutHelp
         {
             // The MSDN 9.0 key is tried first; a missing key or empty InstallDir falls back to the
             // 8.0 key.
-            using (var key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\MSDN\9.0"))
+            using (var key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\MSDN\9.0", true))
             {
 
                 if (key != null)
@@ -70,7 +70,7 @@ namespace ShortcutHelp
 
         private static string GetDExplorer8()
         {
-            using (var key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\MSDN\8.0"))
+            using (var key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\MSDN\8.0", true))
             {
 
                 // An empty string here makes File.Exists false, so creation shows the
