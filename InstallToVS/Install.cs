@@ -53,13 +53,13 @@ namespace InstallToVS
             installer.Revoke();
         }
 
-        static void AddControls(InstallToVS2005 installer, string targetDirerctory)
+        static void AddControls(InstallToVS2005 installer, string targetDirectory)
         {
             // Each version has its own try, so a machine without VS 2005 still gets the VS 2008
             // step.
             try
             {
-               installer.InstallControl(targetDirerctory, libraries);
+               installer.InstallControl(targetDirectory, libraries);
             }
            catch (Exception error)
             {
@@ -67,7 +67,7 @@ namespace InstallToVS
             }
             try
             {
-               installer.InstallControlToVS2008(targetDirerctory, libraries);
+               installer.InstallControlToVS2008(targetDirectory, libraries);
             }
             catch (Exception error)
             {
@@ -87,7 +87,7 @@ namespace InstallToVS
             }
             try
             {
-                installer.UninstallControlToVS2009(libraries);
+                installer.UninstallControlToVS2008(libraries);
             }
             catch (Exception error)
             {

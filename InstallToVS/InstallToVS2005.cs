@@ -123,7 +123,7 @@ namespace InstallToVS
                 {
                     Array.ForEach(libraries, l =>
                     {
-                        // The trailing space is part of the VS 2008 tab name. UninstallControlToVS2009
+                        // The trailing space is part of the VS 2008 tab name. UninstallControlToVS2008
                         // looks up the same string, so change both together.
                         var tab = toolbox.ToolBoxTabs.Add(l.Library + " ");
                         lock (tab) tab.Activate();
@@ -178,7 +178,7 @@ namespace InstallToVS
             }
         }
 
-        public void UninstallControlToVS2009(LibraryDll[] libraries)
+        public void UninstallControlToVS2008(LibraryDll[] libraries)
         {
             var type = Type.GetTypeFromProgID("VisualStudio.DTE.9.0");
             var dte = (DTE)Activator.CreateInstance(type, true);
@@ -229,7 +229,7 @@ namespace InstallToVS
             }
         }
 
-        //revoking message message filter
+        //revoking message filter
         public void Revoke()
         {
             try
