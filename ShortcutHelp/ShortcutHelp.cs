@@ -15,7 +15,7 @@ namespace ShortcutHelp
 
         }
 
-        private string DirectoryPatch(User user)
+        private string DirectoryPath(User user)
         {
             const string reg = @"SOFTWARE\Microsoft\Windows\CurrentVersion\explorer\Shell Folders";
            
@@ -39,14 +39,14 @@ namespace ShortcutHelp
             }
         }
 
-        private bool IsCurentUser()
+        private bool IsCurrentUser()
         {
-            string patchShortcutCurent = DirectoryPatch(User.CurentUser);
-            string patchAllUser = patchShortcutCurent + @"\Perpetuum Software\Database Restyle";
-            return Directory.Exists(patchAllUser);
+            string pathShortcutCurrent = DirectoryPath(User.CurentUser);
+            string pathProductCurrent = pathShortcutCurrent + @"\Perpetuum Software\Database Restyle";
+            return Directory.Exists(pathProductCurrent);
         }
 
-        private string GetDExplorerPatch()
+        private string GetDExplorerPath()
         {
             // The MSDN 9.0 key is tried first; a missing key or empty InstallDir falls back to the
             // 8.0 key.
@@ -79,40 +79,40 @@ namespace ShortcutHelp
             }
         }
 
-        internal void CreateShortcut(string patchIcons)
+        internal void CreateShortcut(string pathIcons)
         {
             try
             {
-                string pathCreateShourtcutDir;
+                string pathCreateShortcutDir;
                 // The per-user Programs folder wins only when its product folder already exists;
                 // otherwise the all-users folder is used.
-                if (IsCurentUser())
+                if (IsCurrentUser())
                 {
-                    pathCreateShourtcutDir = DirectoryPatch(User.CurentUser) + @"\Perpetuum Software\Database Restyle";
+                    pathCreateShortcutDir = DirectoryPath(User.CurentUser) + @"\Perpetuum Software\Database Restyle";
                 }
                 else
                 {
-                    pathCreateShourtcutDir = DirectoryPatch(User.AllUser) + @"\Perpetuum Software\Database Restyle";
+                    pathCreateShortcutDir = DirectoryPath(User.AllUser) + @"\Perpetuum Software\Database Restyle";
                 }
 
-                string pathDexpolor = GetDExplorerPatch();
-                if (File.Exists(pathDexpolor))
+                string pathDExplorer = GetDExplorerPath();
+                if (File.Exists(pathDExplorer))
                 {
                     var shell = new IWshRuntimeLibrary.WshShellClass();
-                    string linkName = pathCreateShourtcutDir + @"\Documentation.lnk";
+                    string linkName = pathCreateShortcutDir + @"\Documentation.lnk";
 
                     var iws = (IWshRuntimeLibrary.IWshShortcut)shell.CreateShortcut(linkName);
 
-                    iws.TargetPath = pathDexpolor;
+                    iws.TargetPath = pathDExplorer;
 
                     // The argument string keeps its leading space and is passed to Document
                     // Explorer as written.
                     iws.Arguments = " /helpcol ms-help://GarteToware.DatabaseRestyle.Help";
                     iws.Description = "Run help Database Restyle";
-                    iws.WorkingDirectory = pathCreateShourtcutDir;
+                    iws.WorkingDirectory = pathCreateShortcutDir;
                     // The icon is looked up under the directory passed as the second program
                     // argument.
-                    iws.IconLocation = Path.Combine(patchIcons, @"Images\Help.Ico");
+                    iws.IconLocation = Path.Combine(pathIcons, @"Images\Help.Ico");
                     iws.Save();
                 }
                 else
@@ -134,22 +134,22 @@ namespace ShortcutHelp
         /// </summary>
         internal void RemoveShortcut()
         {
-            string createShourtcutDir;
-            if (IsCurentUser())
+            string createShortcutDir;
+            if (IsCurrentUser())
             {
-                createShourtcutDir = DirectoryPatch(User.CurentUser) + @"\Perpetuum Software";
+                createShortcutDir = DirectoryPath(User.CurentUser) + @"\Perpetuum Software";
             }
             else
             {
-                createShourtcutDir = DirectoryPatch(User.AllUser) + @"\Perpetuum Software";
+                createShortcutDir = DirectoryPath(User.AllUser) + @"\Perpetuum Software";
             }
 
             // Nothing happens when the link is absent, so removing twice is harmless.
-            if (System.IO.File.Exists(createShourtcutDir + @"\Database Restyle\Documentation.lnk"))
+            if (System.IO.File.Exists(createShortcutDir + @"\Database Restyle\Documentation.lnk"))
             {
                 try
                 {
-                    System.IO.File.Delete(createShourtcutDir + @"\Database Restyle\Documentation.lnk");
+                    System.IO.File.Delete(createShortcutDir + @"\Database Restyle\Documentation.lnk");
                 }
                 catch (Exception e)
                 {

@@ -16,7 +16,7 @@ namespace Tests
 		private readonly string root = Programs.NewFolder();
 		private readonly string userPrograms;
 		private readonly string allUsersPrograms;
-		private readonly string productFolder = Programs.Literals(typeof(ShortcutHelp.ShortcutHelp), "IsCurentUser").Single();
+		private readonly string productFolder = Programs.Literals(typeof(ShortcutHelp.ShortcutHelp), "IsCurrentUser").Single();
 
 		public ShortcutHelpTests()
 		{
