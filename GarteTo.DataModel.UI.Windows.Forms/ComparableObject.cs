@@ -25,7 +25,7 @@ namespace GarteTo.DataModel.UI.Windows.Forms
 		/// Rows start expanded, passing the filter and enabled.
 		/// </summary>
 		private bool isExpanded = true;
-		private bool visible = true;
+		private bool filterPassed = true;
 		private List<Type> groupTypes = new List<Type>();
 		private bool enabled = true;
 
@@ -94,12 +94,12 @@ namespace GarteTo.DataModel.UI.Windows.Forms
 		}
 
 		/// <summary>
-		/// Holds the filter result. The backing field is named visible.
+		/// Holds the filter result.
 		/// </summary>
 		internal bool FilterPassed
 		{
-			get { return visible; }
-			set { visible = value; }
+			get { return filterPassed; }
+			set { filterPassed = value; }
 		}
 
 		public string StatusText

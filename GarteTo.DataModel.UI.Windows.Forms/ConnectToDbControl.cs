@@ -93,8 +93,7 @@ namespace GarteTo.DataModel.UI.Windows.Forms
 			//Грузим последние подключения
 			foreach (var connection in WizardControl.WizardContext.LastConnections)
 			{
-				ConnectionItem item = new ConnectionItem(connection);
-				connectionComboBox.Items.Add(item);
+				connectionComboBox.Items.Add(new ConnectionItem(connection));
 			}
 			connectionComboBox.Items.Add(newConnection);
 			//выберем по умолчанию первое соединение, если в предопрделенных настройках заданы нормальные соединения

@@ -15,5 +15,5 @@ namespace GarteTo.DataModel.UI.Windows.Forms
 	/// Reverse delegates return the database they read. Updates return nothing.
 	/// </summary>
 	internal delegate Database ReverseProgress(IProgress reverseProgress);
-	internal delegate void UpdateProgress(IProgress reverseProgress);
+	internal delegate void UpdateProgress(IProgress updateProgress);
 }

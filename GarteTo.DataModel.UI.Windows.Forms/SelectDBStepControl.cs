@@ -182,8 +182,7 @@ namespace GarteTo.DataModel.UI.Windows.Forms
 		//Возвращает описание базы данных (имя сервера и названия базы данных)
 		private string GetFriendlyNameFromConnectionString(string connectionString)
 		{
-			ConnectToDbControl.ConnectionItem connectionItem = new ConnectToDbControl.ConnectionItem(connectionString);
-			return connectionItem.ToString();
+			return new ConnectToDbControl.ConnectionItem(connectionString).ToString();
 		}
 
 		//Возвращает описание базы данных (имя файла)
@@ -191,8 +190,7 @@ namespace GarteTo.DataModel.UI.Windows.Forms
         {
             // Keeps only the file name with its extension, e.g. "C:\snaps\shop.snp" gives
             // "shop.snp".
-            var file = new FileInfo(fileName); 
-			return file.Name;
+			return new FileInfo(fileName).Name;
         }
 
 	    //Загружает БД из файла снимка

@@ -155,11 +155,9 @@ namespace GarteTo.DataModel.UI.Windows.Forms
 				ComparableObject comparableObject = (ComparableObject)objectsBinding[e.RowIndex];
 				if (comparableObject.IsGroup && comparableObject.Enabled)
 				{
-					Rectangle buttonRectangle = e.CellBounds;
-					Point buttonLocation = buttonRectangle.Location;
 					Rectangle iconRectangle = 
 						new Rectangle(
-						buttonLocation.X + (e.CellBounds.Width - 9) / 2, e.CellBounds.Location.Y + (e.CellBounds.Height - 9) / 2,
+						e.CellBounds.Location.X + (e.CellBounds.Width - 9) / 2, e.CellBounds.Location.Y + (e.CellBounds.Height - 9) / 2,
 						// 9 - ширина-высота "плюсика-минусика"
 						9, 9);
 					e.Graphics.DrawIcon(comparableObject.IsExpanded ? Resources.Expanded : Resources.Collapsed, iconRectangle);
@@ -431,7 +429,7 @@ namespace GarteTo.DataModel.UI.Windows.Forms
 						break;
 				}
 			}
-			differrentLabel.Text = string.Format("{0}: {1}.", Language.CurrentLanguage.GetString("DataModel.UI.Windows.Forms.ShowDifferencesStepControl", "differrentObjects", "Different objects"), differentCount);
+			differentLabel.Text = string.Format("{0}: {1}.", Language.CurrentLanguage.GetString("DataModel.UI.Windows.Forms.ShowDifferencesStepControl", "differrentObjects", "Different objects"), differentCount);
 			identicalLabel.Text = string.Format("{0}: {1}.", Language.CurrentLanguage.GetString("DataModel.UI.Windows.Forms.ShowDifferencesStepControl", "identicalObjects", "Identical objects"), identicalCount);
 			targetOnlyLabel.Text = string.Format("{0}: {1}.", Language.CurrentLanguage.GetString("DataModel.UI.Windows.Forms.ShowDifferencesStepControl", "targetOnlyObjects", "Objects to be removed"), targetOnlyCount);
 			sourceOnlyLabel.Text = string.Format("{0}: {1}.", Language.CurrentLanguage.GetString("DataModel.UI.Windows.Forms.ShowDifferencesStepControl", "sourceOnlyObjects", "New objects"), sourceOnlyCount);
@@ -545,7 +543,7 @@ namespace GarteTo.DataModel.UI.Windows.Forms
 			{
 				// Objects that exist only in the target have no new object, so the old one
 				// supplies the name and type.
-				MsSql.DatabaseObject dbObj = (MsSql.DatabaseObject)(synchronizer.NewObject ?? synchronizer.OldObject);
+				MsSql.DatabaseObject dbObj = synchronizer.NewObject ?? synchronizer.OldObject;
 				
 				// Если объект принадлежит разрешенным группам
 				foreach (Type type in groupObj.GroupTypes)
@@ -640,8 +638,7 @@ namespace GarteTo.DataModel.UI.Windows.Forms
 			expandGroupMenuItem.Click += new EventHandler(expandGroupMenuItem_Click);
 			this.gridContextMenu.Items.Add(expandGroupMenuItem);
 			// 
-			ToolStripSeparator separetor = new ToolStripSeparator();
-			this.gridContextMenu.Items.Add(separetor);
+			this.gridContextMenu.Items.Add(new ToolStripSeparator());
 			// 2) filter
 			ToolStripMenuItem filterMenuItem = new ToolStripMenuItem(Language.CurrentLanguage.GetString("DataModel.UI.Windows.Forms.ShowDifferencesStepControl", "filter", "Filter"));
 			filterMenuItem.Name = "filter";
@@ -686,12 +683,12 @@ namespace GarteTo.DataModel.UI.Windows.Forms
 			objectsToBeDeletedMenuItem.Click += new EventHandler(targetOnlyFilterMenuItem_Click);
 			objectsToBeDeletedMenuItem.Name = "targetOnlyObjects";
 			filterMenuItem.DropDownItems.Add(objectsToBeDeletedMenuItem);
-			this.deletteToolStripButton.Text = objectsToBeDeletedMenuItem.Text;
+			this.deleteToolStripButton.Text = objectsToBeDeletedMenuItem.Text;
 			// 
 			this.identicalToolStripButton.Click += new EventHandler(identicalFilterMenuItem_Click);
 			this.differentToolStripButton.Click += new EventHandler(differentFilterMenuItem_Click);
 			this.newToolStripButton.Click += new EventHandler(sourceOnlyFilterMenuItem_Click);
-			this.deletteToolStripButton.Click += new EventHandler(targetOnlyFilterMenuItem_Click);
+			this.deleteToolStripButton.Click += new EventHandler(targetOnlyFilterMenuItem_Click);
 		}
 
 		/// <summary>
@@ -838,7 +835,7 @@ namespace GarteTo.DataModel.UI.Windows.Forms
 			identicalToolStripButton.Checked = filterSettings.Identical;
 			differentToolStripButton.Checked = filterSettings.Different;
 			newToolStripButton.Checked = filterSettings.SourceOnly;
-			deletteToolStripButton.Checked = filterSettings.TargetOnly;
+			deleteToolStripButton.Checked = filterSettings.TargetOnly;
 
 			// Looked up by the Name values set in InitContextMenuAndToolStrip; those names must
 			// stay identical.

@@ -22,7 +22,7 @@ namespace GarteTo.DataModel.UI.Windows.Forms
     internal class ShowScriptsStepControl : StepControlBase
     {
         private IContainer components;
-        #region ¬сeтoм
+        #region Component Designer generated code
         private TableLayoutPanel tableLayoutPanel1;
         private TableLayoutPanel tableLayoutPanel2;
         private Button saveScriptsButton;
@@ -188,7 +188,7 @@ namespace GarteTo.DataModel.UI.Windows.Forms
             {
                 // Either side can be null, because a created object has no old version and a
                 // dropped one has no new version. Whichever is present supplies the name.
-                DatabaseObject obj = (DatabaseObject)(e.NewObject ?? e.OldObject);
+                DatabaseObject obj = e.NewObject ?? e.OldObject;
                 string name = (item.Synchronizer.NewObject ?? item.Synchronizer.OldObject).FullName;
                 if (obj.FullName == name)
                 {

@@ -108,7 +108,7 @@ namespace Tests
 				"Views (1 objects)||Identical", "CustomerNames|dbo|Different", "Indexes (1 objects)||Identical", "IX_Orders_Customer|sales|New"),
 				Rows(wizard.Step));
 			Assert.Equal("Identical objects: 1.", Status(wizard.Step, "identicalLabel"));
-			Assert.Equal("Different objects: 2.", Status(wizard.Step, "differrentLabel"));
+			Assert.Equal("Different objects: 2.", Status(wizard.Step, "differentLabel"));
 			Assert.Equal("New objects: 4.", Status(wizard.Step, "sourceOnlyLabel"));
 			Assert.Equal("Objects to be removed: 1.", Status(wizard.Step, "targetOnlyLabel"));
 
